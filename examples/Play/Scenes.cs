@@ -112,8 +112,7 @@ public static class Scenes
         hidder.right = true;
 
         var letter = Make("letter", 0, 0, prefabs);
-        letter.AddComponent<RectTransform>();
-        letter.AddComponent<Text>();
+        Text(letter);
         var txt = Make("txt", 0, 0, prefabs);
         Box<Collider2D>(txt, 1, 1);
         var myText = txt.AddComponent<MyText>();
