@@ -26,7 +26,7 @@ public class Killer_8 : MonoBehaviour
         {
             
             transform.position = new Vector3(Mathf.SmoothDamp(transform.position.x, position.x, ref velocity.x, 0.2f), Mathf.SmoothDamp(transform.position.y, position.y, ref velocity.y, 0.2f), 0);
-            transform.localEulerAngles = new Vector3(0, 0, Mathf.SmoothDamp(transform.localEulerAngles.z, angle, ref velocityE, 0.2f));
+            transform.localEulerAngles = new Vector3(0, 0, Mathf.SmoothDampAngle(transform.localEulerAngles.z, angle, ref velocityE, 0.2f));
             v = -200;
         }
         else if (timmer < 3)

@@ -112,6 +112,14 @@ namespace UnityEngine
             currentVelocity = (currentVelocity - w * k) * e;
             return target + (d + k) * e;
         }
+
+        // the same spring along the shorter way round, as angles read back in 0..360
+        public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
+        {
+            float d = (target - current) % 360;
+            d = d > 180 ? d - 360 : d < -180 ? d + 360 : d;
+            return SmoothDamp(current, current + d, ref currentVelocity, smoothTime);
+        }
     }
 
     public static class Random

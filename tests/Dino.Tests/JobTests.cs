@@ -178,7 +178,7 @@ public class JobTests
     [Fact]
     public void SansTurnsTheSoulsFallAndAHitEndsTheRun()
     {
-        using var g = new Game("1.00: 5(2)\n1.50: 13(5, 0, 43700)\n2.00: 12(-1)\n3.00: 14(90, 1000, 39500, 30)\n");
+        using var g = new Game("1.00: 5(2)\n1.50: 13(5, 0, 43700)\n2.00: 12(-1)\n2.10: 11(-90, -1000, 2000)\n3.00: 14(-270, 1000, 39500, 30)\n");
         g.Boss();
         g.Run(60, "o", "p");
         g.Run(80);
@@ -187,6 +187,8 @@ public class JobTests
         g.Run(100);
         Assert.True(Game.Get<Determination>("Determination").isDead);
         Assert.False(PlayerControler.isStop);
+        Assert.Equal(270, GameObject.Find("blaster(Clone)").transform.localEulerAngles.z, 0);
+        Assert.Equal(90, GameObject.Find("killer_9(Clone)").transform.localEulerAngles.z, 0);
         g.Run(200);
         Assert.True(Game.Shown("d2"));
         Assert.True(PlayerControler.isStop);
