@@ -94,7 +94,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Deg2Rad = (float)System.Math.PI / 180;
-        public const float Rad2Deg = 180 / (float)System.Math.PI;
+        public const float Rad2Deg = 1 / Deg2Rad;
 
         public static float Abs(float f) => System.Math.Abs(f);
         public static float Min(float a, float b) => System.Math.Min(a, b);
