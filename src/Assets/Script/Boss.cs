@@ -145,7 +145,7 @@ public class Boss : MonoBehaviour
                             break;
                         case 7:
                             GameObject k7 = Instantiate(textObjects[4]);
-                            k7.GetComponent<Killer_6>().angle = Mathf.Atan(( MySystem.dinoPosition.y + PlayerControler.rigi.velocity.y * 0.5f - GameObject.Find("BossCenter").transform.position.y) / ( MySystem.dinoPosition.x + PlayerControler.rigi.velocity.x * 0.5f - GameObject.Find("BossCenter").transform.position.x))*57.29578f;
+                            k7.GetComponent<Killer_6>().angle = Mathf.Atan(( MySystem.dinoPosition.y + PlayerControler.rigi.velocity.y * 0.5f - GameObject.Find("BossCenter").transform.position.y) / ( MySystem.dinoPosition.x + PlayerControler.rigi.velocity.x * 0.5f - GameObject.Find("BossCenter").transform.position.x)) * Mathf.Rad2Deg;
                             count += 3;
                             break;
                         case 8:
