@@ -59,7 +59,7 @@ public class Determination : MonoBehaviour
                 {
                     if (sansG > 0)
                     {
-                        rigi.velocity += new Vector2(0, 100 * Time.deltaTime); ;
+                        rigi.velocity += new Vector2(0, 100 * Time.deltaTime);
                         if (!isOnGround)
                         {
                             timmer2 = 10;
@@ -101,7 +101,7 @@ public class Determination : MonoBehaviour
                     }
                     else if (sansG < 0)
                     {
-                        rigi.velocity += new Vector2(0, -100 * Time.deltaTime); ;
+                        rigi.velocity += new Vector2(0, -100 * Time.deltaTime);
                         if (!isOnGround)
                         {
                             timmer2 = 10;
@@ -120,7 +120,7 @@ public class Determination : MonoBehaviour
                 {
                     if (sansG > 0)
                     {
-                        rigi.velocity += new Vector2(0, 100 * Time.deltaTime); ;
+                        rigi.velocity += new Vector2(0, 100 * Time.deltaTime);
                         if (!isOnGround)
                         {
                             timmer2 = 10;
@@ -128,7 +128,7 @@ public class Determination : MonoBehaviour
                     }
                     else if (sansG < 0)
                     {
-                        rigi.velocity += new Vector2(0, -100 * Time.deltaTime); ;
+                        rigi.velocity += new Vector2(0, -100 * Time.deltaTime);
                         if (!isOnGround)
                         {
                             timmer2 = 10;
