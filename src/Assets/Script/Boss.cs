@@ -68,10 +68,10 @@ public class Boss : MonoBehaviour
                             break;
 
                         case 2:
-                            textCount1 = behavior[count + 3];
+                            textLine = behavior[count + 3];
                             textType[0] = 1;
-                            textCount2 = 0;
-                            textCount3 = 0;
+                            textLetter = 0;
+                            textTimmer = 0;
                             isIn = true;
                             count += 4;
                             break;
@@ -82,13 +82,13 @@ public class Boss : MonoBehaviour
                             break;
 
                         case 4:
-                            textCount1 = behavior[count + 3];
+                            textLine = behavior[count + 3];
                             textType[0] = 2;
                             textType[1] = behavior[count + 4] / 100f;
                             textType[2] = behavior[count + 5] / 100f;
                             textKid=textObjects[behavior[count + 6]];
-                            textCount2 = 0;
-                            textCount3 = 0;
+                            textLetter = 0;
+                            textTimmer = 0;
                             isIn = true;
                             count += 7;
                             break;
@@ -243,7 +243,7 @@ public class Boss : MonoBehaviour
         if (isIn)
         {
             gb.SetActive(true);
-            gb.transform.localPosition = new Vector3(0.06f+0.025f*textCount2, 0.075f, 0);
+            gb.transform.localPosition = new Vector3(0.06f+0.025f*textLetter, 0.075f, 0);
             intime += Time.deltaTime;
             if (intime < 0.5f)
             {
@@ -281,36 +281,36 @@ public class Boss : MonoBehaviour
         }
 
 
-        if (textCount2 < texts[textCount1].Length && isIn)
+        if (textLetter < texts[textLine].Length && isIn)
         {
-            textCount3++;
-            if (textCount3 >= 1)
+            textTimmer++;
+            if (textTimmer >= 1)
             {
 
-                if (texts[textCount1].Substring(textCount2, 1) != " ")
+                if (texts[textLine].Substring(textLetter, 1) != " ")
                 {
                     switch (textType[0])
                     {
                         case 1:
-                            text[textCount2] = Instantiate(txt, gb.transform.position + Vector3.down, Quaternion.Euler(Vector3.zero));
-                            text[textCount2].GetComponent<MyText>().t = texts[textCount1].Substring(textCount2, 1);
-                            text[textCount2].GetComponent<MyText>().isDown = true;
-                            text[textCount2].GetComponent<MyText>().time = 0.9f;
+                            text[textLetter] = Instantiate(txt, gb.transform.position + Vector3.down, Quaternion.Euler(Vector3.zero));
+                            text[textLetter].GetComponent<MyText>().t = texts[textLine].Substring(textLetter, 1);
+                            text[textLetter].GetComponent<MyText>().isDown = true;
+                            text[textLetter].GetComponent<MyText>().time = 0.9f;
                             break;
                         case 2:
-                            text[textCount2] = Instantiate(txt2, gb.transform.position + Vector3.down, Quaternion.Euler(Vector3.zero));
-                            text[textCount2].GetComponent<MyText_2>().t = texts[textCount1].Substring(textCount2, 1);
-                            text[textCount2].GetComponent<MyText_2>().mubiao = new Vector2(textType[1], textType[2]);
-                            text[textCount2].GetComponent<MyText_2>().kid = textKid;
-                            text[textCount2].GetComponent<MyText_2>().total = texts[textCount1].Length;
-                            text[textCount2].GetComponent<MyText_2>().self = textCount2;
+                            text[textLetter] = Instantiate(txt2, gb.transform.position + Vector3.down, Quaternion.Euler(Vector3.zero));
+                            text[textLetter].GetComponent<MyText_2>().t = texts[textLine].Substring(textLetter, 1);
+                            text[textLetter].GetComponent<MyText_2>().mubiao = new Vector2(textType[1], textType[2]);
+                            text[textLetter].GetComponent<MyText_2>().kid = textKid;
+                            text[textLetter].GetComponent<MyText_2>().total = texts[textLine].Length;
+                            text[textLetter].GetComponent<MyText_2>().self = textLetter;
                             break;
                     }
                     
                     
                 }
-                textCount2++;
-                textCount3 = 0;
+                textLetter++;
+                textTimmer = 0;
             }
         }else if(isIn)
         {
@@ -320,7 +320,7 @@ public class Boss : MonoBehaviour
                     isIn = false;
                     break;
                 case 2:
-                    if (textCount3 > 30)
+                    if (textTimmer > 30)
                     {
                         foreach (var v in text)
                         {
@@ -334,12 +334,12 @@ public class Boss : MonoBehaviour
                     }
                     break;
             }
-            textCount3++;
+            textTimmer++;
         }
     }
-    int textCount1;
-    int textCount2;
-    int textCount3;
+    int textLine;
+    int textLetter;
+    int textTimmer;
 
     GameObject textKid;
 
