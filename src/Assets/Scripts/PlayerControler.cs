@@ -33,21 +33,16 @@ public class PlayerControler : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 		ResetDino();
 		jumpSound = GameObject.Find("System").AddComponent<AudioSource>();
-		AudioClip clip = Resources.Load<AudioClip>("Jump");
-		jumpSound.clip = clip;
+		jumpSound.clip = Resources.Load<AudioClip>("Jump");
 		stopSound = GameObject.Find("System").AddComponent<AudioSource>();
-		clip = Resources.Load<AudioClip>("Stop");
-		stopSound.clip = clip;
+		stopSound.clip = Resources.Load<AudioClip>("Stop");
 		scoreSound = GameObject.Find("System").AddComponent<AudioSource>();
-		clip = Resources.Load<AudioClip>("Score");
-		scoreSound.clip = clip;
+		scoreSound.clip = Resources.Load<AudioClip>("Score");
 		hitSound = GameObject.Find("System").AddComponent<AudioSource>();
-		clip = Resources.Load<AudioClip>("hit");
-		hitSound.clip = clip;
+		hitSound.clip = Resources.Load<AudioClip>("hit");
 		hitSound.volume = 0.3f;
 		hitSound_2 = GameObject.Find("System").AddComponent<AudioSource>();
-		clip = Resources.Load<AudioClip>("hit_2");
-		hitSound_2.clip = clip;
+		hitSound_2.clip = Resources.Load<AudioClip>("hit_2");
 		hitSound_2.volume = 3f;
 		ut_dead =
 			GameObject.Find("System").AddComponent<AudioSource>();
