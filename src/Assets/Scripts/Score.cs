@@ -7,7 +7,7 @@ public class Score : MonoBehaviour
 	string nowScore;
 	public Text score;//分数text
 	public static bool reset ;
-	int a = 0;
+	int shownLength = 0;
 	float timmer=0;
 	public static float bing = 0;
 	public static bool compeleted = false;
@@ -101,17 +101,17 @@ public class Score : MonoBehaviour
 		{
 			nowScore = "0" + nowScore;
 		}
-		if (a < (hiScore + nowScore).Length)
+		if (shownLength < (hiScore + nowScore).Length)
 		{
 			if(compeleted)
             {
 				nowScore = "Compeleted";
 			}
 			timmer += Time.deltaTime;
-			a = Mathf.FloorToInt(timmer*10);
-			if ((hiScore + nowScore).Length - a >= 0)
+			shownLength = Mathf.FloorToInt(timmer*10);
+			if ((hiScore + nowScore).Length - shownLength >= 0)
 			{
-				score.text = (hiScore + nowScore).Substring((hiScore + nowScore).Length - a);
+				score.text = (hiScore + nowScore).Substring((hiScore + nowScore).Length - shownLength);
 			}
 		}
 		else
