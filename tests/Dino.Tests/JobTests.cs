@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/DESIGN.md, played as a player would.
+// One test a job the game offers, played as a player would.
 public class JobTests
 {
     [Fact]
