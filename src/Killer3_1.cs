@@ -19,7 +19,7 @@ public class Killer3_1 : MonoBehaviour
     {
         if (transform.position.y < 10)
         {
-            r.AddForce(new Vector2(100 * x,100 * y));
+            r.AddForce(new Vector2(100 * x,100 * y) * (Time.deltaTime / Time.fixedDeltaTime));
         }else if(!PlayerControler.isStop)
         {
             x = sx / 100;

@@ -20,7 +20,7 @@ public class Killer4 : MonoBehaviour
     {
         if (transform.position.y < 15)
         {
-            r.AddForce(new Vector2(100 * sx, 100 * y));
+            r.AddForce(new Vector2(100 * sx, 100 * y) * (Time.deltaTime / Time.fixedDeltaTime));
         }
         else if (!PlayerControler.isStop)
         {

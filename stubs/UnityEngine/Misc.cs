@@ -8,6 +8,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 0.02f;
+
+        public static float fixedDeltaTime => 0.02f;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
