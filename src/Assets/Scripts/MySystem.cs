@@ -84,7 +84,7 @@ public class MySystem : MonoBehaviour
 		}
 		if (isBoss)
 		{
-			if (!boss.isPlaying)
+			if (!boss.isPlaying && !(PlayerControler.isStop||stop))
 			{
 				boss.Play();
 				GameObject.Find("Main Camera").GetComponent<MainCamera>().position = new Vector2( 0, 8 );
