@@ -61,6 +61,7 @@ public class MyText_2 : MonoBehaviour
 		}
 		if (Mathf.Abs(gameObject.transform.position.x) > 1000 || Mathf.Abs(gameObject.transform.position.y) > 1000)
 		{
+			Destroy(_text);
 			Destroy(gameObject);
 		}
 	}
